@@ -612,6 +612,8 @@ namespace updateChecker
                             //create shortcut on desktop
                     Console.WriteLine("working dir: " + InstallPathProgram);
                     var linkPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "FilmBrowser.lnk");
+                    try
+                    {
                             Shortcut.Create(linkPath,
                                                   Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.System), InstallPathProgram + "\\updator\\updatechecker.exe"),
                                                   null,
@@ -619,6 +621,12 @@ namespace updateChecker
                                                   "Open FilmBrowser",
                                                   "Ctrl+Shift+F",
                                                   null);
+                    }
+                    catch (Exception shortcutEx)
+                    {
+                        Console.WriteLine("fail!");
+                        Console.WriteLine(shortcutEx.Message);
+                    }
 
 
                     lblUpdateStatusResult.Text = "done";

@@ -1,0 +1,2 @@
+@rem Stand-in for FilmBrowser's real uninstall script, shipped in the package's updator folder.
+@echo Uninstalling FilmBrowser
