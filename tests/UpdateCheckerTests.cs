@@ -115,11 +115,12 @@ public class UpdateCheckerTests
         return File.ReadAllLines(Site + "/UpdateHistory.txt").Last().Replace("Latest version packaged at ", "");
     }
 
-    static void Install()
+    static Form Install()
     {
         var form = Start();
         Click(form, "btnUpdateYes");
         Pump(() => form.IsDisposed, "the install to launch FilmBrowser");
+        return form;
     }
 
     // Puts a newer release on the site for the length of the test.
@@ -157,9 +158,7 @@ public class UpdateCheckerTests
         OnUiThread(() =>
         {
             Reset("install");
-            var form = Start();
-            Click(form, "btnUpdateYes");
-            Pump(() => form.IsDisposed, "the install to launch FilmBrowser");
+            var form = Install();
             Assert.Equal("done", Text(form, "lblUpdateStatusResult"));
 
             var key = Registry.CurrentUser.OpenSubKey("SOFTWARE\\FilmBrowser");
