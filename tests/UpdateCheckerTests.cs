@@ -211,7 +211,16 @@ public class UpdateCheckerTests
         {
             Reset("up-to-date");
             Install();
-            var form = Start();
+            // with the site's history out of reach the check still ends
+            File.Move(Site + "/UpdateHistory.txt", Site + "/away.txt");
+            Form form;
+            try { form = Start(); }
+            finally { File.Move(Site + "/away.txt", Site + "/UpdateHistory.txt"); }
+            Assert.Equal("Update Available", Text(form, "lblUpdateStatusResult"));
+            Assert.Equal("Newest :unknown", Text(form, "lblVersionLatest"));
+            form.Close();
+
+            form = Start();
             Assert.Equal("software up to date", Text(form, "lblUpdateStatusResult"));
             Assert.Equal("Current :" + SiteVersion(), Text(form, "lblVersionCurrent"));
             Assert.Equal("Newest :" + SiteVersion(), Text(form, "lblVersionLatest"));
@@ -237,6 +246,19 @@ public class UpdateCheckerTests
                 Assert.Equal("Newest :31/12/2099 23:59:59", Text(form, "lblVersionLatest"));
                 Assert.False(form.IsDisposed);
 
+                // a download that fails leaves the installed release as it is
+                File.Move(Site + "/FilmBrowser.zip", Site + "/away.zip");
+                try
+                {
+                    Click(form, "btnUpdateYes");
+                    Pump(() => Text(form, "lblUpdateStatusResult") == "download failed", "the download to fail");
+                }
+                finally { File.Move(Site + "/away.zip", Site + "/FilmBrowser.zip"); }
+                Assert.True(File.Exists(Program + "/old.txt"));
+                Assert.True(File.Exists(Program + "/filmbrowser6.exe"));
+                form.Close();
+
+                form = Start();
                 Click(form, "btnUpdateYes");
                 Pump(() => form.IsDisposed, "the update to launch FilmBrowser");
                 Assert.Equal("done", Text(form, "lblUpdateStatusResult"));

@@ -183,7 +183,7 @@ namespace updateChecker
                 String textLocal = InstallPathProgram + "\\UpdateHistory.txt";
                 String textSite = InstallPathProgram + "\\UpdateHistorySite.txt";
 
-                if (File.Exists(textLocal))
+                if (File.Exists(textLocal) && File.Exists(textSite))
                 {
                     Console.WriteLine("comparing update files: ");
                     Console.WriteLine("Local  :" + InstallPathProgram + "\\UpdateHistory.txt");
@@ -551,6 +551,14 @@ namespace updateChecker
                
                 webClient1.DownloadFileCompleted += delegate (object s, AsyncCompletedEventArgs ex)
                 {
+                    //in dev mode the zip is the published one, only the dummy file is downloaded
+                    if (!devmode && (ex.Error != null || ex.Cancelled))
+                    {
+                        Console.WriteLine("Download failed, installed files left as they are");
+                        Console.WriteLine(ex.Error?.Message);
+                        lblUpdateStatusResult.Text = "download failed";
+                        return;
+                    }
                     Console.WriteLine("Download complete");
                     zipfilename = "FilmBrowser.zip";
 
