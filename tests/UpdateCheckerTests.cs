@@ -143,7 +143,7 @@ public class UpdateCheckerTests
             Assert.Equal("First time install", Text(form, "lblUpdateStatusResult"));
             Assert.Equal("Install", Text(form, "btnUpdateYes"));
             Assert.Equal("Exit", Text(form, "btnUpdateNo"));
-            Assert.False(Field<Button>(form, "button1").Visible);
+            Assert.False(Field<Button>(form, "btnUninstall").Visible);
             Assert.False(Field<GroupBox>(form, "gbVersionBox").Visible);
             Assert.Equal(AppData + "\\filmbrowser", Text(form, "lblProgLocText"));
             Assert.Equal(AppData + "\\filmbrowser_database", Text(form, "lblDBLocationText"));
@@ -308,7 +308,7 @@ public class UpdateCheckerTests
             WithNewerRelease(() =>
             {
                 var form = Start();
-                Click(form, "button1");
+                Click(form, "btnUninstall");
                 Assert.True(form.IsDisposed);
                 var script = AppData + "\\filmbrowser\\updator\\CTRL_uninstall.cmd";
                 Assert.Equal("cmd.exe /c " + script + " (found: " + script.Replace('\\', '/') + ")", Log("cmd.exe.log", 1).Single());

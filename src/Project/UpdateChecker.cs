@@ -20,7 +20,7 @@ namespace updateChecker
     {
         private Button btnUpdateYes;
         private Button btnUpdateNo;
-        private Label label1;
+        private Label lblTitle;
 
 
 
@@ -57,7 +57,7 @@ namespace updateChecker
         private Label lblDLpercentResult;
         private Label lblDLTimeRemainResult;
         private Label lblDLTimeElapsedResult;
-        private Button button1;
+        private Button btnUninstall;
         private GroupBox gbVersionBox;
         private Label lblVersionLatest;
         private Label lblVersionCurrent;
@@ -140,7 +140,7 @@ namespace updateChecker
                 lblUpdateStatusResult.Text = "First time install";
                 lblUpdateStatusResult.ForeColor = Color.Green;
 
-                button1.Visible = false;
+                btnUninstall.Visible = false;
                 gbVersionBox.Visible = false;
             }
             else
@@ -389,7 +389,7 @@ namespace updateChecker
             Close();
         }
 
-        private void button1_Click_1(object sender, EventArgs e)
+        private void btnUninstall_Click(object sender, EventArgs e)
         {
             String parms = " /c \"" +  InstallPathProgram + "\\updator\\CTRL_uninstall.cmd\"";
             Process.Start("cmd.exe",   parms) ;
@@ -799,7 +799,7 @@ namespace updateChecker
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnUpdateNo_Click(object sender, EventArgs e)
         {
             if(btnUpdateNo.Text == "Exit")
             { 
@@ -818,7 +818,7 @@ namespace updateChecker
             this.components = new System.ComponentModel.Container();
             this.btnUpdateNo = new System.Windows.Forms.Button();
             this.btnUpdateYes = new System.Windows.Forms.Button();
-            this.label1 = new System.Windows.Forms.Label();
+            this.lblTitle = new System.Windows.Forms.Label();
             this.lblUpdateStatus = new System.Windows.Forms.Label();
             this.lblUpdateStatusResult = new System.Windows.Forms.Label();
             this.lblProgLocation = new System.Windows.Forms.Label();
@@ -844,7 +844,7 @@ namespace updateChecker
             this.lblDLpercentResult = new System.Windows.Forms.Label();
             this.lblDLTimeRemainResult = new System.Windows.Forms.Label();
             this.lblDLTimeElapsedResult = new System.Windows.Forms.Label();
-            this.button1 = new System.Windows.Forms.Button();
+            this.btnUninstall = new System.Windows.Forms.Button();
             this.gbVersionBox = new System.Windows.Forms.GroupBox();
             this.lblVersionLatest = new System.Windows.Forms.Label();
             this.lblVersionCurrent = new System.Windows.Forms.Label();
@@ -861,7 +861,7 @@ namespace updateChecker
             this.btnUpdateNo.TabIndex = 0;
             this.btnUpdateNo.Text = "Launch current version";
             this.btnUpdateNo.UseVisualStyleBackColor = true;
-            this.btnUpdateNo.Click += new System.EventHandler(this.button1_Click);
+            this.btnUpdateNo.Click += new System.EventHandler(this.btnUpdateNo_Click);
             // 
             // btnUpdateYes
             // 
@@ -873,15 +873,15 @@ namespace updateChecker
             this.btnUpdateYes.UseVisualStyleBackColor = true;
             this.btnUpdateYes.Click += new System.EventHandler(this.btnUpdateYes_Click);
             // 
-            // label1
+            // lblTitle
             // 
-            this.label1.AutoSize = true;
-            this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label1.Location = new System.Drawing.Point(49, 13);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(516, 25);
-            this.label1.TabIndex = 2;
-            this.label1.Text = "Filmbrowser (tm) Installer / Update checker - o- matic";
+            this.lblTitle.AutoSize = true;
+            this.lblTitle.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblTitle.Location = new System.Drawing.Point(49, 13);
+            this.lblTitle.Name = "lblTitle";
+            this.lblTitle.Size = new System.Drawing.Size(516, 25);
+            this.lblTitle.TabIndex = 2;
+            this.lblTitle.Text = "Filmbrowser (tm) Installer / Update checker - o- matic";
             // 
             // lblUpdateStatus
             // 
@@ -1096,7 +1096,7 @@ namespace updateChecker
             this.lblDLDLsofarResult.Size = new System.Drawing.Size(22, 13);
             this.lblDLDLsofarResult.TabIndex = 16;
             this.lblDLDLsofarResult.Text = "tbc";
-            this.lblDLDLsofarResult.Click += new System.EventHandler(this.label5_Click);
+            this.lblDLDLsofarResult.Click += new System.EventHandler(this.lblDLDLsofarResult_Click);
             // 
             // lblDLpercentResult
             // 
@@ -1125,15 +1125,15 @@ namespace updateChecker
             this.lblDLTimeElapsedResult.TabIndex = 16;
             this.lblDLTimeElapsedResult.Text = "tbc";
             // 
-            // button1
+            // btnUninstall
             // 
-            this.button1.Location = new System.Drawing.Point(329, 337);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(69, 23);
-            this.button1.TabIndex = 18;
-            this.button1.Text = "Uninstall";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click_1);
+            this.btnUninstall.Location = new System.Drawing.Point(329, 337);
+            this.btnUninstall.Name = "btnUninstall";
+            this.btnUninstall.Size = new System.Drawing.Size(69, 23);
+            this.btnUninstall.TabIndex = 18;
+            this.btnUninstall.Text = "Uninstall";
+            this.btnUninstall.UseVisualStyleBackColor = true;
+            this.btnUninstall.Click += new System.EventHandler(this.btnUninstall_Click);
             // 
             // gbVersionBox
             // 
@@ -1168,7 +1168,7 @@ namespace updateChecker
             // 
             this.ClientSize = new System.Drawing.Size(701, 377);
             this.Controls.Add(this.gbVersionBox);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.btnUninstall);
             this.Controls.Add(this.gbDownloadStatus);
             this.Controls.Add(this.lblInstallStatus);
             this.Controls.Add(this.btnChangeDBLoc);
@@ -1179,7 +1179,7 @@ namespace updateChecker
             this.Controls.Add(this.lblProgLocation);
             this.Controls.Add(this.lblUpdateStatusResult);
             this.Controls.Add(this.lblUpdateStatus);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.lblTitle);
             this.Controls.Add(this.btnUpdateYes);
             this.Controls.Add(this.btnUpdateNo);
             this.Name = "Program";
@@ -1198,7 +1198,7 @@ namespace updateChecker
 
         }
 
-        private void label5_Click(object sender, EventArgs e)
+        private void lblDLDLsofarResult_Click(object sender, EventArgs e)
         {
 
         }
