@@ -305,9 +305,7 @@ namespace updateChecker
                 order++;
                 bytesize = bytesize / 1024;
             }
-            string result = String.Format("{0:0.##} {1}", bytesize, sizes[order]);
-        
-            return result;
+            return String.Format("{0:0.##} {1}", bytesize, sizes[order]);
         }
 
 
@@ -506,12 +504,12 @@ namespace updateChecker
                         {
 
 
-                            float nc = stopwatch1.ElapsedMilliseconds / 1000;
-                            lblDLTimeElapsedResult.Text = nc.ToString() + " seconds";
+                            float secondsElapsed = stopwatch1.ElapsedMilliseconds / 1000;
+                            lblDLTimeElapsedResult.Text = secondsElapsed.ToString() + " seconds";
                             lblDLTimeElapsedResult.Refresh();
 
                             
-                            float timeper = nc / ex.ProgressPercentage;
+                            float timeper = secondsElapsed / ex.ProgressPercentage;
 
                             
                             int pcntremain = 100 - ex.ProgressPercentage;
@@ -521,7 +519,7 @@ namespace updateChecker
                      
                             int iTime = (int)Math.Round(timeremain);
 
-                            lblDLTimeRemainResult.Text = (iTime).ToString() + " seconds";
+                            lblDLTimeRemainResult.Text = iTime.ToString() + " seconds";
 
                             lblDLTimeRemainResult.Refresh();
 
@@ -598,10 +596,10 @@ namespace updateChecker
                         Console.WriteLine("Deleting files in " + InstallPathProgram + "/updator");
                         cleanOutDirectory(InstallPathProgram + "/updator");
                     }
-                    catch(Exception ogj)
+                    catch(Exception cleanOutEx)
                     {
                         MessageBox.Show("oops , error , lets carry on ..");
-                        Console.WriteLine(ogj.ToString());
+                        Console.WriteLine(cleanOutEx.ToString());
                     }
 
 
@@ -700,10 +698,10 @@ namespace updateChecker
                 // Properties:
 
 
-                [DispId(0000)]
+                [DispId(0)]
                 string FullName
                 {
-                    [DispId(0000)]
+                    [DispId(0)]
                     [return: MarshalAs(UnmanagedType.BStr)]
                     get;
                 }
